@@ -1,0 +1,9 @@
+namespace ShoppingCart.Entity
+{
+    public class CategoryModel
+    {
+        public int CategoryId { get; set; }
+        public string CategoryName { get; set; }
+        public string CategoryImage { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace ShoppingCart.Entity
+{
+    public class CountryModel
+    {
+        public int CountryId { get; set; }
+        public string CountryName { get; set; }
+    }
+}

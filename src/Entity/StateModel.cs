@@ -1,0 +1,8 @@
+namespace ShoppingCart.Entity
+{
+    public class StateModel
+    {
+        public int StateId { get; set; }
+        public string StateName { get; set; }
+    }
+}

@@ -1,0 +1,1 @@
+<%@ Application Inherits="ShoppingCartClientSide.MvcApplication" Language="C#" %>
