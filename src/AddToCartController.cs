@@ -21,7 +21,7 @@ namespace ShoppingCartClientSide.Controllers
             int i;
             if (Int32.TryParse(quantity, out i))
             {
-                if (i != 0)
+                if (i > 0)
                 {
                     DataTable cartProduct = new DataTable();
                     if (Session["cart"] == null)
@@ -117,6 +117,10 @@ namespace ShoppingCartClientSide.Controllers
         /// <returns></returns>
         public ActionResult RemoveProduct(int id)
         {
+            if (Session["cart"] == null)
+            {
+                return GetTotal();
+            }
             DataTable cartProduct = (DataTable)Session["cart"];
             foreach (DataRow product in cartProduct.Rows)
             {

@@ -39,12 +39,12 @@ namespace ShoppingCartClientSide.Controllers
                 if (Int32.TryParse(id, out orderId))
                 {
                     TempData["OrderId"] = orderId;
-                    Session["OrderIdForPDF"] = orderId;
                     ViewBag.UserID = Convert.ToInt32(Session["UserId"]);
                     int UserId = Convert.ToInt32(Session["UserId"]);
                     OrderBAL objOrderBAL = new OrderBAL();
                     if (objOrderBAL.IsOrderIdCorrect(UserId, orderId))
                     {
+                        Session["OrderIdForPDF"] = orderId;
                         List<OrderModel> order = objOrderBAL.TrackOrder(orderId);
                         return View(order);
                     }
@@ -87,8 +87,12 @@ namespace ShoppingCartClientSide.Controllers
         /// <returns>Partial View of user address</returns>
         public ActionResult UserAddress(int UserId)
         {
-            OrderHistoryModel user = new OrderBAL().UserAddress(UserId);
-            return PartialView("_UserAddress", user);
+            if (Session["UserId"] != null && UserId == Convert.ToInt32(Session["UserId"]))
+            {
+                OrderHistoryModel user = new OrderBAL().UserAddress(UserId);
+                return PartialView("_UserAddress", user);
+            }
+            return View("Error");
         }
         /// <summary>
         ///  Getting ORderDetails of orderId when someone tracking order and rendring partial view of order index page
@@ -121,7 +125,7 @@ namespace ShoppingCartClientSide.Controllers
         {
             ViewBag.UserID = UserId;
             int orderId;
-            if (Int32.TryParse(id, out orderId))
+            if (Int32.TryParse(id, out orderId) && UserId == Convert.ToInt32(Session["UserId"]) && new OrderBAL().IsOrderIdCorrect(UserId, orderId))
             {
                 List<OrderModel> order = new OrderBAL().TrackOrder(orderId);
                 return PartialView("OrderInformationPartial", order);

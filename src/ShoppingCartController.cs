@@ -35,8 +35,12 @@ namespace ShoppingCartClientSide.Controllers
         public ActionResult UpdateProductQuantity(int id, string quantity)
         {
             int i;
-            if (Int32.TryParse(quantity, out i))
+            if (Int32.TryParse(quantity, out i) && i > 0)
             {
+                if (Session["cart"] == null)
+                {
+                    return View("EmptyProductList");
+                }
                 DataTable cartProduct = (DataTable)Session["cart"];
                 ProductModel product = new ProductBAL().GetProductById(id);
                 foreach (DataRow dr in cartProduct.Rows)
@@ -68,7 +72,7 @@ namespace ShoppingCartClientSide.Controllers
                 }
                 else
                 {
-                    return View("EmptyProductList", "ShoppingCart");
+                    return View("EmptyProductList");
                 }
             }
             else
@@ -83,6 +87,10 @@ namespace ShoppingCartClientSide.Controllers
         /// <returns>Redirect to index Page</returns>
         public ActionResult RemoveProduct(int id)
         {
+            if (Session["cart"] == null)
+            {
+                return RedirectToAction("Index");
+            }
             DataTable cartProduct = (DataTable)Session["cart"];
             foreach (DataRow product in cartProduct.Rows)
             {
@@ -140,6 +148,14 @@ namespace ShoppingCartClientSide.Controllers
         [HttpPost]
         public ActionResult Checkout(OrderModel orderModel)
         {
+            if (Session["UserId"] == null)
+            {
+                return RedirectToAction("Index", "Login");
+            }
+            if (Session["cart"] == null)
+            {
+                return RedirectToAction("Index", "ShoppingCart");
+            }
             DataTable cartProduct = (DataTable)Session["cart"];
             int totalQunatity = 0;
             decimal totalPrice = 0;
@@ -152,7 +168,7 @@ namespace ShoppingCartClientSide.Controllers
                     totalPrice += Convert.ToDecimal(dr["Price"]);
                 }
             }
-            if (orderModel.ExpiryDetails != null)
+            if (orderModel.ExpiryDetails != null && orderModel.ExpiryDetails.Contains("/"))
             {
                 string[] explod = orderModel.ExpiryDetails.Split('/');
                 int month;
@@ -177,10 +193,10 @@ namespace ShoppingCartClientSide.Controllers
                     productOrder.Quantity = Convert.ToInt32(dr["Quantity"]);
                     objOrderBAL.InsertProductOrder(productOrder);
                 }
-
+                Session["cart"] = null;
+                return RedirectToAction("Index", "Order", new { id = OrderId });
             }
-            Session["cart"] = null;
-            return RedirectToAction("Index", "Order", new { id = OrderId });
+            return View("Error");
         }
         /// <summary>
         /// Getting login user's billing address.

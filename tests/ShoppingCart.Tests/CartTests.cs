@@ -32,6 +32,15 @@ public class CartTests
     }
 
     [Fact]
+    public void QuantitiesBelowOneLeaveTheCartAlone()
+    {
+        site.Text("AddToCart/Index", "id=1", "quantity=2");
+        site.Text("AddToCart/Index", "id=1", "quantity=-1");
+        site.Text("ShoppingCart/UpdateProductQuantity", "id=1", "quantity=0");
+        Assert.Contains("\"Price\":25.00,\"Quantity\":2", site.Text("POST AddToCart/GetTotal"));
+    }
+
+    [Fact]
     public void CartPageListsTheLinesUntilTheyAreRemoved()
     {
         Assert.Contains("<h2>Your cart is empty.</h2>", site.Text("ShoppingCart/Index"));
