@@ -87,7 +87,7 @@ namespace ShoppingCartClientSide.Controllers
         /// <returns>Partial View of user address</returns>
         public ActionResult UserAddress(int UserId)
         {
-            if (Session["UserId"] != null && UserId == Convert.ToInt32(Session["UserId"]))
+            if (UserId == Convert.ToInt32(Session["UserId"]))
             {
                 OrderHistoryModel user = new OrderBAL().UserAddress(UserId);
                 return PartialView("_UserAddress", user);
