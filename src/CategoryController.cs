@@ -16,14 +16,14 @@ namespace ShoppingCartClientSide.Controllers
         /// <returns>Category view with information</returns>
         public ActionResult Index(string id)
         {
-            int systemtype;
-            if (Int32.TryParse(id, out systemtype))
+            int categoryId;
+            if (Int32.TryParse(id, out categoryId))
             {
                 CategoryBAL categoryBAL = new CategoryBAL();
-                List<ProductModel> products = new ProductBAL().GetProduct(systemtype);
+                List<ProductModel> products = new ProductBAL().GetProduct(categoryId);
                 if (products.Count == 0)
                 {
-                    CategoryModel category = categoryBAL.GetCategoryById(systemtype);
+                    CategoryModel category = categoryBAL.GetCategoryById(categoryId);
                     if (category.CategoryId != 0)
                     {
                         ViewData["categoryName"] = category.CategoryName;

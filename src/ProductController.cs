@@ -13,10 +13,10 @@ namespace ShoppingCartClientSide.Controllers
         /// <returns>Product index view with Product model</returns>
         public ActionResult Index(string id)
         {
-            int systemtype;
-            if (int.TryParse(id, out systemtype))
+            int productId;
+            if (int.TryParse(id, out productId))
             {
-                ProductModel obj = new ProductBAL().GetProductById(systemtype);
+                ProductModel obj = new ProductBAL().GetProductById(productId);
                 if (obj.ProductId != 0)
                 {
                     return View(obj);
