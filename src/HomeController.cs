@@ -13,7 +13,6 @@ namespace ShoppingCartClientSide.Controllers
         /// <returns>Home view with information</returns>
         public ActionResult Index()
         {
-            CategoryBAL objCategoryBAL = new CategoryBAL();
             List<ProductModel> currentMonthProduct = new ProductBAL().GetRecentProduct();
             return View(currentMonthProduct);
         }

@@ -139,7 +139,6 @@ namespace ShoppingCartClientSide.Controllers
         public ActionResult DownloadActionAsPDF()
         {
             int UserId = Convert.ToInt32(Session["UserId"]);
-            OrderController orderController = new OrderController();
             String orderId = Convert.ToString(Session["OrderIdForPDF"]);
             var report = new Rotativa.ActionAsPdf("OrderInformation", new { id = orderId, UserId = UserId });
             report.FileName = "OrderInformationClient.pdf";

@@ -16,7 +16,6 @@ namespace ShoppingCartClientSide.Controllers
         /// <returns></returns>
         public ActionResult Index()
         {
-            CountryBAL objCountryBAL = new CountryBAL();
             return View();
         }
         /// <summary>

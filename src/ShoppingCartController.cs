@@ -17,15 +17,12 @@ namespace ShoppingCartClientSide.Controllers
             {
                 foreach (DataRow row in dt.Rows)
                 {
-                    ProductModel product = new ProductModel();
-                    product = new ProductBAL().GetProductById(Convert.ToInt32(row["ProductId"]));
-                    decimal Price = product.Price;
+                    ProductModel product = new ProductBAL().GetProductById(Convert.ToInt32(row["ProductId"]));
                     product.ProductId = Convert.ToInt32(row["ProductId"]);
                     product.ProductImage = row["ProductImage"].ToString();
-                    product.Price = Price;
                     product.ProductName = row["ProductName"].ToString();
                     product.Quantity = Convert.ToInt32(row["Quantity"]);
-                    product.TotalPrice = (Price * product.Quantity);
+                    product.TotalPrice = product.Price * product.Quantity;
                     cartProduct.Add(product);
                 }
                 return View(cartProduct);
@@ -159,7 +156,6 @@ namespace ShoppingCartClientSide.Controllers
             DataTable cartProduct = (DataTable)Session["cart"];
             int totalQunatity = 0;
             decimal totalPrice = 0;
-            ProductModel product = new ProductModel();
             if (Session["cart"] != null)
             {
                 foreach (DataRow dr in cartProduct.Rows)
@@ -206,9 +202,6 @@ namespace ShoppingCartClientSide.Controllers
         {
             UserAdminBAL userAdmin = new UserAdminBAL();
             int UserId = Convert.ToInt32(Session["UserId"]);
-            CountryBAL country = new CountryBAL();
-            StateBAL state = new StateBAL();
-            CityBAL city = new CityBAL();
             UserAdminModel user = userAdmin.GetUserAdminById(UserId);
 
             return Json(user);
